@@ -6,7 +6,7 @@
 #include <stdlib.h>
 #include <string.h>
 
-static FILE *label;
+static FILE *label, *pos;
 
 static FILE *open_printer(FILE *f, const char *variable)
 {
@@ -94,4 +94,87 @@ int opoLabelPrinterBitmapPath(const char *path)
     free(bmp);
     free(out);
     return ok;
+}
+
+int opoPosPrinterOpen(void)
+{
+    pos = open_printer(pos, "OPO_POS_PRINTER");
+    return send(pos, "\x1B\x40", 2);
+}
+
+void opoPosPrinterClose(void)
+{
+    if (pos)
+        fclose(pos);
+    pos = NULL;
+}
+
+int opoPosPrinterAlignLeft(void)
+{
+    return send(pos, "\x1B\x61\x00", 3);
+}
+
+int opoPosPrinterAlignCenter(void)
+{
+    return send(pos, "\x1B\x61\x01", 3);
+}
+
+int opoPosPrinterFontSize(int Height, int Width)
+{
+    unsigned char command[3] = { 0x1D, 0x21, Width * 16 + Height };
+    return send(pos, command, 3);
+}
+
+int opoPosPrinterText(const char *sText)
+{
+    return send(pos, sText, strlen(sText));
+}
+
+int opoPosPrinterQRCode(const char *sText, int ModuleSize, int ErrorLevel)
+{
+    size_t length = strlen(sText) + 3;
+    unsigned char model[9] = { 0x1D, 0x28, 0x6B, 0x04, 0x00, 0x31, 0x41, 0x32, 0x00 };
+    unsigned char module[8] = { 0x1D, 0x28, 0x6B, 0x03, 0x00, 0x31, 0x43, ModuleSize };
+    unsigned char level[8] = { 0x1D, 0x28, 0x6B, 0x03, 0x00, 0x31, 0x45, 48 + ErrorLevel };
+    unsigned char store[8] = { 0x1D, 0x28, 0x6B, length & 255, length >> 8 & 255, 0x31, 0x50, 0x30 };
+    return send(pos, model, 9) && send(pos, module, 8) && send(pos, level, 8) && send(pos, store, 8)
+        && send(pos, sText, length - 3) && send(pos, "\x1D\x28\x6B\x03\x00\x31\x51\x30", 8);
+}
+
+/* Code 128 as GS k 73: '{', the code set letter, then the text; code set C packs each pair of digits into a byte. */
+int opoPosPrinterBar128Code(const char *sCode, const char *sText, int Height, int Width, int TextPosition)
+{
+    size_t length = strlen(sText);
+    if (!pos || !sCode[0] || sCode[1] || !strchr("ABC", sCode[0]))
+        return 0;
+    if (sCode[0] == 'C') {
+        if (length % 2 || strspn(sText, "0123456789") != length)
+            return 0;
+        length /= 2;
+    }
+    unsigned char command[15] = { 0x1D, 0x68, Height, 0x1D, 0x77, Width, 0x1D, 0x48, TextPosition,
+                                  0x1D, 0x6B, 0x49, length + 2, '{', sCode[0] };
+    send(pos, command, 15);
+    if (sCode[0] != 'C')
+        return send(pos, sText, length);
+    for (size_t i = 0; i < length; i++)
+        fputc((sText[2 * i] - '0') * 10 + sText[2 * i + 1] - '0', pos);
+    fflush(pos);
+    return 1;
+}
+
+int opoPosPrinterFeedLine(int nLine)
+{
+    unsigned char command[3] = { 0x1B, 0x64, nLine };
+    return send(pos, command, 3);
+}
+
+int opoPosPrinterCutPaper(void)
+{
+    return send(pos, "\x1D\x56\x01", 3);
+}
+
+int opoPosPrinterOpenCashDrawer(void)
+{
+    return send(pos, "\x1B\x70\x00\x19\xFA", 5);
 }

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using WindowsFormsApp1;
 using Xunit;
@@ -15,20 +16,24 @@ namespace opopostest_DotNet.Tests
     public class PrinterJobTests : IDisposable
     {
         private readonly string label = Path.GetTempFileName();
+        private readonly string pos = Path.GetTempFileName();
         private readonly Form1 form = new Form1();
 
         public PrinterJobTests()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Environment.SetEnvironmentVariable("OPO_LABEL_PRINTER", label);
+            Environment.SetEnvironmentVariable("OPO_POS_PRINTER", pos);
             form.Show();
         }
 
         public void Dispose()
         {
             Click("Label Close");
+            Click("Pos Close");
             form.Dispose();
             File.Delete(label);
+            File.Delete(pos);
         }
 
         // Clicks the button and returns the text of each message box it shows, closing them.
@@ -98,6 +103,47 @@ namespace opopostest_DotNet.Tests
             Assert.Equal(new[] { "Fail!" }, Click("Label PrintBmp(Test.bmp)"));
             Directory.Delete(folder, true);
             Assert.Equal(0, new FileInfo(label).Length);
+        }
+
+        [Fact]
+        public void PosOpenShowsOkAndFailsWithoutPrinter()
+        {
+            Assert.Equal(new[] { "OK" }, Click("Pos Open"));
+            Click("Pos Close");
+            Environment.SetEnvironmentVariable("OPO_POS_PRINTER", null);
+            Assert.Equal(new[] { "Fail" }, Click("Pos Open"));
+        }
+
+        [Fact]
+        public void PosPrintSendsTheReceiptInOrder()
+        {
+            Click("Pos Open");
+            Click("Pos Print");
+            byte[] sent = File.ReadAllBytes(pos);
+            var expected = new[]
+            {
+                new byte[] { 0x1B, 0x61, 0x01 }, new byte[] { 0x1D, 0x21, 0x01 }, Encoding.UTF8.GetBytes("样例商贸店\n"),
+                new byte[] { 0x1B, 0x61, 0x00 }, Encoding.UTF8.GetBytes("西红柿炒蛋"), Encoding.UTF8.GetBytes("备注：不要辣\n"),
+                new byte[] { 0x1D, 0x28, 0x6B, 0x1B, 0x00, 0x31, 0x50, 0x30 }, Encoding.UTF8.GetBytes("www.sample-store.example"),
+                new byte[] { 0x1D, 0x6B, 0x49, 0x0B, 0x7B, 0x43, 0x16, 0x02, 0x00, 0x28, 0x03, 0x33, 0x02, 0x19, 0x1C },
+                new byte[] { 0x1B, 0x64, 0x05 }, new byte[] { 0x1D, 0x56, 0x01 }, new byte[] { 0x1B, 0x70, 0x00, 0x19, 0xFA },
+            };
+            int at = 0;
+            foreach (byte[] part in expected)
+            {
+                at = Enumerable.Range(at, sent.Length - at - part.Length + 1).First(i => sent.Skip(i).Take(part.Length).SequenceEqual(part)) + part.Length;
+            }
+            Assert.Equal(sent.Length, at);
+        }
+
+        [Fact]
+        public void PosPrintAfterCloseAddsNothing()
+        {
+            Click("Pos Open");
+            Click("Pos Close");
+            long before = new FileInfo(pos).Length;
+            Click("Pos Print");
+            Assert.Equal(before, new FileInfo(pos).Length);
         }
     }
 }
