@@ -56,13 +56,15 @@ namespace opopostest_DotNet.Tests
             return shown;
         }
 
-        [Fact]
-        public void LabelOpenShowsOkAndFailsWithoutPrinter()
+        [Theory]
+        [InlineData("Label", "OPO_LABEL_PRINTER")]
+        [InlineData("Pos", "OPO_POS_PRINTER")]
+        public void OpenShowsOkAndFailsWithoutPrinter(string printer, string variable)
         {
-            Assert.Equal(new[] { "OK" }, Click("Label Open"));
-            Click("Label Close");
-            Environment.SetEnvironmentVariable("OPO_LABEL_PRINTER", null);
-            Assert.Equal(new[] { "Fail" }, Click("Label Open"));
+            Assert.Equal(new[] { "OK" }, Click(printer + " Open"));
+            Click(printer + " Close");
+            Environment.SetEnvironmentVariable(variable, null);
+            Assert.Equal(new[] { "Fail" }, Click(printer + " Open"));
         }
 
         [Fact]
@@ -103,15 +105,6 @@ namespace opopostest_DotNet.Tests
             Assert.Equal(new[] { "Fail!" }, Click("Label PrintBmp(Test.bmp)"));
             Directory.Delete(folder, true);
             Assert.Equal(0, new FileInfo(label).Length);
-        }
-
-        [Fact]
-        public void PosOpenShowsOkAndFailsWithoutPrinter()
-        {
-            Assert.Equal(new[] { "OK" }, Click("Pos Open"));
-            Click("Pos Close");
-            Environment.SetEnvironmentVariable("OPO_POS_PRINTER", null);
-            Assert.Equal(new[] { "Fail" }, Click("Pos Open"));
         }
 
         [Fact]
