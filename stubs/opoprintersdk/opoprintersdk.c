@@ -75,9 +75,9 @@ int opoLabelPrinterBitmapPath(const char *path)
             && offset + stride * rows <= (unsigned long)size && (out = calloc(bytes * rows + 8, 1))) {
             unsigned char head[8] = { 0x1D, 0x76, 0x30, 0x00, bytes & 255, bytes >> 8, rows & 255, rows >> 8 };
             memcpy(out, head, 8);
-            for (int y = 0; y < rows; y++)
+            for (int y = 0; y < rows; y++) {
+                unsigned char *row = bmp + offset + stride * (height < 0 ? y : rows - 1 - y);
                 for (int x = 0; x < width; x++) {
-                    unsigned char *row = bmp + offset + stride * (height < 0 ? y : rows - 1 - y);
                     if (bits <= 8) {
                         unsigned index = row[x * bits / 8] >> (8 - bits - x * bits % 8) & ((1u << bits) - 1);
                         if (index >= colors)
@@ -88,6 +88,7 @@ int opoLabelPrinterBitmapPath(const char *path)
                     if (pixel[2] * 299 + pixel[1] * 587 + pixel[0] * 114 < 127500)
                         out[8 + y * bytes + x / 8] |= 0x80 >> (x % 8);
                 }
+            }
             ok = send(label, out, bytes * rows + 8);
         }
     }
