@@ -6,7 +6,7 @@ namespace WindowsFormsApp1
     class opoprinterLib
     {
         private const string dllname = "opoprintersdk.dll";
-        [DllImport("opoprintersdk.dll", ExactSpelling = false)]
+        [DllImport(dllname, ExactSpelling = false)]
         public static extern int opoLabelPrinterOpen();
         [DllImport(dllname, ExactSpelling = false)]
         public static extern int opoLabelPrinterClose();
