@@ -12,7 +12,7 @@ namespace WindowsFormsApp1
         [DllImport(dllname, ExactSpelling = false)]
         public static extern int opoLabelPrinterStatus();
         [DllImport(dllname, CharSet = CharSet.Ansi, ExactSpelling = false)]
-        public static extern int opoLabelPrinterBitmapPath(string sConnect);
+        public static extern int opoLabelPrinterBitmapPath(string sPath);
         //Pos小票机
         [DllImport(dllname, ExactSpelling = false)]
         public static extern int opoPosPrinterOpen();		// Pos打印机
@@ -53,6 +53,6 @@ namespace WindowsFormsApp1
         [DllImport(dllname, CharSet = CharSet.Ansi, ExactSpelling = false)]
         public static extern int opoPosPrinterBar128Code(string sCode, string sText, int Height, int Width, int TextPosition);
         [DllImport(dllname, CharSet = CharSet.Ansi, ExactSpelling = false)]
-        public static extern int opoPosPrinterBitmapPath(string sConnect);
+        public static extern int opoPosPrinterBitmapPath(string sPath);
     }
 }
